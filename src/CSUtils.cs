@@ -1,0 +1,7 @@
+public static class CSUtils
+{
+	public static bool IsDebug()
+	{
+		return UnityEngine.Debug.isDebugBuild;
+	}
+}
