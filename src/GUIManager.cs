@@ -46,10 +46,10 @@ namespace SMGUIManager
 						if ( m_SacrificeResultCmdID > 0 )
 						{
                             //능력 증가 불가 
-                            long resultOflineCMDID = cmd.GetOriginCMDID();
+                            long originalCmdID = cmd.GetOriginCMDID();
                             // A value of 2 in this column means the clicked commander may not be
                             // used to raise ability, so it is refused before it can take a slot.
-                            long enable = CSVDataParser.Instance.GetCSVIntData( "Commander2", "CMD_REQ_MIX_1", resultOflineCMDID );
+                            long enable = CSVDataParser.Instance.GetCSVIntData( "Commander2", "CMD_REQ_MIX_1", originalCmdID );
                             if ( enable == 2 )
                             {
                                 MsgSystem.Instance.OnMsg( "NSYS_ECCMD_DISABLE" );
@@ -57,7 +57,7 @@ namespace SMGUIManager
                             }
 
                             //강화 가능 장수는 능력 증가만 선택 하자 
-                            long enableLev = CSVDataParser.Instance.GetCSVIntData( "Commander2", "CMD_REQ_PLV", resultOflineCMDID );
+                            long enableLev = CSVDataParser.Instance.GetCSVIntData( "Commander2", "CMD_REQ_PLV", originalCmdID );
 							// A commander with any player level requirement can only be
 							// strengthened, not used as material, so it is refused here.
 							if ( enableLev > 0 )
