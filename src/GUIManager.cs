@@ -662,12 +662,9 @@ namespace SMGUIManager
 			}
 			else if ( control.name == "5361_BOX_EVMaterialCmdCol0" )
 			{
-				// The slot goes back to the target's template; req_strength_lv is read but unused.
+				// The slot goes back to the target's template.
 				m_EVMaterialCmdID = 0;
 				//이전 재료셋 갱신:없다면 장수 id 추출해서 갱신 
-				long grade = CSCMDBasicInfo.Instance.GetCMDGrade( m_EVTargetCmdID );
-				long id = grade * 100; //tid는 앞에 2자리 뒤에 2자리 
-				long req_strength_lv = CSVDataParser.Instance.GetCSVIntData( "CMDRevival" , "CMD_EV_CMD_STRENGTH_LV" , id );
 				long targetCmdTID = CSCMDBasicInfo.Instance.GetCMDTID( m_EVTargetCmdID );
 				UpdateContentsGroup( window , "5361_GRP_EVMaterialCmd" , 0 , targetCmdTID ); //dummy propretyID 
 			}
