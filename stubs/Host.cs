@@ -45,7 +45,7 @@ public static class Host
 		string[] words = line.Split( ' ' , StringSplitOptions.RemoveEmptyEntries );
 		long value = 0;
 		bool isNumber = words.Length == 2 && long.TryParse( words[ 1 ] , out value );
-		if ( isNumber && words[ 0 ] == "tab" && value >= 1 && value <= 5 )
+		if ( isNumber && words[ 0 ] == "tab" && value >= (long)GUITAB._01 && value <= (long)GUITAB._05 )
 			StrengthenCmdViewController.Instance.SetTab_Current( window , (GUITAB)value );
 		else if ( isNumber && words[ 0 ] == "click" )
 			manager.RightClickUpdate_5361_TXT_KindOfCmd( window , value );
